@@ -953,9 +953,8 @@ namespace echoload
                                         }
                                         catch
                                         {
-                                            // Unlike Ins, a store timeout here is reported without
-                                            // clearing Result.
                                             SetRichText("连接超时！\n");
+                                            Result = false;
                                         }
                                     }
                                 }
