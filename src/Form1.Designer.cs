@@ -40,6 +40,7 @@ namespace echoload
             this.label3 = new System.Windows.Forms.Label();
             this.textBoxFile = new System.Windows.Forms.TextBox();
             this.BtnClear = new System.Windows.Forms.Button();
+            this.BtnClose = new System.Windows.Forms.Button();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.文件ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.工具ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -261,6 +262,7 @@ namespace echoload
             this.groupBox2.Controls.Add(this.label3);
             this.groupBox2.Controls.Add(this.textBoxFile);
             this.groupBox2.Controls.Add(this.BtnClear);
+            this.groupBox2.Controls.Add(this.BtnClose);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.groupBox2.Location = new System.Drawing.Point(0, 93);
             this.groupBox2.Name = "groupBox2";
@@ -316,13 +318,23 @@ namespace echoload
             // 
             // BtnClear
             // 
-            this.BtnClear.Location = new System.Drawing.Point(409, 405);
+            this.BtnClear.Location = new System.Drawing.Point(409, 311);
             this.BtnClear.Name = "BtnClear";
             this.BtnClear.Size = new System.Drawing.Size(92, 23);
             this.BtnClear.TabIndex = 18;
             this.BtnClear.Text = "清空显示信息";
             this.BtnClear.UseVisualStyleBackColor = true;
             this.BtnClear.Click += new System.EventHandler(this.BtnClear_Click);
+            // 
+            // BtnClose
+            // 
+            this.BtnClose.Location = new System.Drawing.Point(311, 311);
+            this.BtnClose.Name = "BtnClose";
+            this.BtnClose.Size = new System.Drawing.Size(92, 23);
+            this.BtnClose.TabIndex = 19;
+            this.BtnClose.Text = "断开连接";
+            this.BtnClose.UseVisualStyleBackColor = true;
+            this.BtnClose.Click += new System.EventHandler(this.BtnClose_Click);
             // 
             // menuStrip1
             // 
@@ -403,6 +415,7 @@ namespace echoload
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.RichTextBox richTextBox1;
         private System.Windows.Forms.Button BtnClear;
+        private System.Windows.Forms.Button BtnClose;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Button Btnudefine;
         private System.Windows.Forms.Button BtnControl;
