@@ -28,10 +28,11 @@ namespace echoload
 
         private void listPro_SelectedIndexChanged(object sender, EventArgs e)
         {
+            string config = ConfigPath();
             textConfig.Text = "";
-            if (File.Exists(ConfigPath()))
+            if (File.Exists(config))
             {
-                textConfig.Text = File.ReadAllText(ConfigPath());
+                textConfig.Text = File.ReadAllText(config);
             }
         }
 
