@@ -103,6 +103,7 @@ namespace echoload
 
                     Socket ss = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     ss.Connect(host);
+                ss.Close();
 
                     // Reached only after the port has opened and the IP has parsed.
                     BtnControl.Enabled = true;
@@ -227,6 +228,10 @@ namespace echoload
             if (MacGet)
             {
                 richTextBox1.AppendText("\n系统安装...\n");
+                // The buttons stay disabled until Ins ends, so only one thread uses the socket.
+                Btninstall.Enabled = false;
+                Btnudefine.Enabled = false;
+                Btnrun.Enabled = false;
 
                 // Runs as a background thread so the form stays responsive; the thread ends when
                 // the process ends.
@@ -368,7 +373,7 @@ namespace echoload
                                         }
 
                                     } while (recv == 0 && time22 < 3);
-                                    if (time22 >= 3)
+                                    if (recv == 0)
                                     {
                                         SetRichText("连接错误！安装未完成！\n");
                                         SetTextMessage(0);
@@ -444,7 +449,7 @@ namespace echoload
                                         }
 
                                     } while (recv == 0 && time22 < 3);
-                                    if (time22 >= 3)
+                                    if (recv == 0)
                                     {
                                         SetRichText("连接错误！安装未完成！\n");
                                         User.sp.Close();
@@ -521,6 +526,11 @@ namespace echoload
                 {
                     SetRichText("\n系统安装完成！\n");
                 }  
+            }
+            // The buttons come back unless 断开连接 was pressed meanwhile.
+            if (BtnControl.Enabled)
+            {
+                SetBtnEnable();
             }
         }
 
@@ -659,8 +669,7 @@ namespace echoload
         private void Btnrun_Click(object sender, EventArgs e)
         {
             // Sends the 6-byte run command 0x07. This runs on the UI thread, so the form is
-            // blocked until a reply arrives or the socket's current ReceiveTimeout expires. If no
-            // timeout has been set yet, it waits indefinitely.
+            // blocked until a reply arrives or 3000 ms pass, which is reported as a timeout.
             Task task = new Task();
             byte[] tasklist = new byte[6];
             byte[] receivelist = new byte[1024];
@@ -670,9 +679,17 @@ namespace echoload
             {
                 tasklist[i] = sendata[i];
             }
-            s.SendTo(tasklist, host);
-            int recvlength = s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
-            SetRichText("运行完成！\n");
+            try
+            {
+                s.SendTo(tasklist, host);
+                s.ReceiveTimeout = 3000;
+                int recvlength = s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
+                SetRichText("运行完成！\n");
+            }
+            catch
+            {
+                SetRichText("连接超时！\n");
+            }
         }
 
         private void Btnudefine_Click(object sender, EventArgs e)
@@ -689,6 +706,9 @@ namespace echoload
             if (MacGet)
             {
                 richTextBox1.AppendText("\n自定义安装...\n");
+                Btninstall.Enabled = false;
+                Btnudefine.Enabled = false;
+                Btnrun.Enabled = false;
                 Thread p1 = new Thread(Def);
                 p1.IsBackground = true;
                 p1.Start();
@@ -831,7 +851,7 @@ namespace echoload
                                             }
 
                                         } while (recv == 0 && time22 < 3);
-                                        if (time22 >= 3)
+                                        if (recv == 0)
                                         {
                                             SetRichText("连接错误！安装未完成！\n");
                                             SetTextMessage(0);
@@ -903,7 +923,7 @@ namespace echoload
                                             }
 
                                         } while (recv == 0 && time22 < 3);
-                                        if (time22 >= 3)
+                                        if (recv == 0)
                                         {
                                             SetRichText("连接错误！安装未完成！\n");
                                             SetTextMessage(0);
@@ -976,6 +996,10 @@ namespace echoload
                     SetRichText("\n系统自定义安装完成！");
                 }
             }
+            if (BtnControl.Enabled)
+            {
+                SetBtnEnable();
+            }
         }
 
         private void TimeSend()
@@ -1008,8 +1032,15 @@ namespace echoload
             while (!recbool)
             {
                 // Blocks until a byte arrives, since SerialPort's default ReadTimeout never
-                // expires.
-                User.sp.Read(buff, 0, buff.Length);
+                // expires. A read that fails, as after 断开连接 closes the port, ends this thread.
+                try
+                {
+                    User.sp.Read(buff, 0, buff.Length);
+                }
+                catch
+                {
+                    return;
+                }
                 hex += byteToHexStr(buff);
                 if (hex.IndexOf("3132333435363738") > -1)
                 {
@@ -1112,6 +1143,7 @@ namespace echoload
 
                 Socket ss = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 ss.Connect(host);
+                ss.Close();
 
                 if (pop.Scon)
                 {
@@ -1169,7 +1201,7 @@ namespace echoload
             BtnControl.Enabled = false;
             Btninstall.Enabled = false;
             Btnudefine.Enabled = false;
-            // Closing the port also ends TimeSend on its next write.
+            // Closing the port also ends TimeSend on its next write and Wait on its read.
             User.sp.Close();
             richTextBox1.AppendText("\n连接已断开\n");
             comboNames.Enabled = true;

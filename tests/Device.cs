@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -54,10 +56,59 @@ namespace echoload.Tests
             }
         }
 
+        /// <summary>
+        /// Sends the device process a signal: STOP keeps it from answering until CONT.
+        /// </summary>
+        public void Signal(string name)
+        {
+            Process.Start("kill", "-" + name + " " + process.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
             process.Kill();
             process.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// Answers UDP frames sent to 127.0.0.2:1000 with their 6 header bytes, as stubs/device.py
+    /// does, but leaves the first frames unanswered and answers the others late.
+    /// </summary>
+    public sealed class LossyDevice : IDisposable
+    {
+        public const string IP = "127.0.0.2";
+        private readonly UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Parse(IP), 1000));
+
+        public LossyDevice(int silent, int delay)
+        {
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    for (int count = 1; ; count++)
+                    {
+                        IPEndPoint peer = null;
+                        byte[] frame = udp.Receive(ref peer);
+                        if (count > silent)
+                        {
+                            Thread.Sleep(delay);
+                            udp.Send(frame, 6, peer);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // Dispose closes the socket, which ends this loop.
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public void Dispose()
+        {
+            udp.Close();
         }
     }
 }

@@ -62,10 +62,10 @@ namespace echoload.Tests
             return data;
         }
 
-        static void SaveSettings(string project, string port)
+        static void SaveSettings(string project, string port, string ip = "127.0.0.1")
         {
             File.WriteAllText(Path.Combine(Startup, "DownLoad.xml"),
-                "<DownLoad><Project>" + project + "</Project><SerialPort>" + port + "</SerialPort><IP>127.0.0.1</IP></DownLoad>");
+                "<DownLoad><Project>" + project + "</Project><SerialPort>" + port + "</SerialPort><IP>" + ip + "</IP></DownLoad>");
         }
 
         void Start()
@@ -136,6 +136,7 @@ namespace echoload.Tests
 
         void Click(string button, string until)
         {
+            Assert.True(Until(() => Get<Button>(button).Enabled));
             Get<Button>(button).PerformClick();
             Assert.True(Until(() => Log.Contains(until)), Log);
         }
@@ -172,7 +173,11 @@ namespace echoload.Tests
             Start();
             Connect();
 
-            Click("Btninstall", "系统安装完成！");
+            Get<Button>("Btninstall").PerformClick();
+            Get<Button>("Btninstall").PerformClick();
+            Assert.False(Get<Button>("Btnudefine").Enabled || Get<Button>("Btnrun").Enabled);
+            Assert.True(Until(() => Log.Contains("系统安装完成！") && Get<Button>("Btninstall").Enabled), Log);
+            Assert.Equal(1, Log.Split(new[] { "系统安装..." }, StringSplitOptions.None).Length - 1);
             Assert.Equal(Bytes(2500, 1), Stored(1));
             Assert.Equal(Bytes(2048, 2), Stored(2));
             Assert.Equal(2, Directory.GetFiles(device.Dir).Length);
@@ -243,6 +248,42 @@ namespace echoload.Tests
         }
 
         [Fact]
+        public void ABlockAnsweredOnTheThirdResendIsSent()
+        {
+            SaveSettings("demo", Device.Tty, LossyDevice.IP);
+            Start();
+            Connect();
+
+            using (new LossyDevice(3, 0))
+            {
+                Click("Btninstall", "系统安装完成！");
+            }
+            WhenShown<UDefine>(dialog => Get<Button>(dialog, "BtnOK").PerformClick());
+            using (new LossyDevice(3, 0))
+            {
+                Click("Btnudefine", "系统自定义安装完成！");
+            }
+            Assert.DoesNotContain("连接错误", Log);
+            Assert.True(User.sp.IsOpen);
+        }
+
+        [Fact]
+        public void RunReportsATimeoutWhenTheDeviceIsLate()
+        {
+            SaveSettings("demo", Device.Tty, LossyDevice.IP);
+            Start();
+            Connect();
+
+            using (new LossyDevice(0, 5000))
+            {
+                Get<Button>("Btnrun").PerformClick();
+            }
+
+            Assert.Contains("连接超时！", Log);
+            Assert.DoesNotContain("运行完成！", Log);
+        }
+
+        [Fact]
         public void DisconnectClosesPortAndUnlocksProduct()
         {
             Start();
@@ -254,6 +295,22 @@ namespace echoload.Tests
             Assert.False(Get<Button>("BtnControl").Enabled);
             Assert.False(Get<Button>("Btninstall").Enabled);
             Assert.False(Get<Button>("Btnudefine").Enabled);
+            Assert.True(Get<ComboBox>("comboNames").Enabled);
+        }
+
+        [Fact]
+        public void DisconnectWhileTheHandshakeWaitsEndsIt()
+        {
+            Start();
+            device.Signal("STOP");
+            Get<Button>("BtnControl").PerformClick();
+            Thread.Sleep(500);
+            Get<Button>("BtnClose").PerformClick();
+            device.Signal("CONT");
+
+            // The device's late answer wakes the read that was waiting.
+            Until(() => false, 2);
+            Assert.DoesNotContain("连接完成", Log);
             Assert.True(Get<ComboBox>("comboNames").Enabled);
         }
 
