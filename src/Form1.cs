@@ -103,7 +103,7 @@ namespace echoload
 
                     Socket ss = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     ss.Connect(host);
-                ss.Close();
+                    ss.Close();
 
                     // Reached only after the port has opened and the IP has parsed.
                     BtnControl.Enabled = true;
