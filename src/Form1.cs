@@ -37,10 +37,10 @@ namespace echoload
         private Dictionary<string, string> writeinfor = new Dictionary<string, string>();
         private Dictionary<string, string> timeinfor = new Dictionary<string, string>();
         /// <summary>
-        /// blockNum and ro only feed the progress calculation.
+        /// blockNum and blockPos only feed the progress calculation.
         /// </summary>
         private int blockNum = 0;
-        private int ro = 0;
+        private int blockPos = 0;
         private string FilePath;
         private string tempath;
         private string FileName = "";
@@ -64,11 +64,11 @@ namespace echoload
 
             string configPro = "";
 
-            XmlDocument xxbsx = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
+            XmlDocument xmlDoc = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
             // DownLoad.xml must sit next to the executable and contain Project, SerialPort and IP
             // nodes. This load is outside the try, so a missing file stops the form from opening.
-            xxbsx.Load(Application.StartupPath + "\\DownLoad.xml");//指定对象标记的文件名进行查找
-            XmlElement configRoot = xxbsx.DocumentElement;//访问节点
+            xmlDoc.Load(Application.StartupPath + "\\DownLoad.xml");//指定对象标记的文件名进行查找
+            XmlElement configRoot = xmlDoc.DocumentElement;//访问节点
 
             XmlNode projectconfig = configRoot.SelectSingleNode("Project");//指定节点名称
             configPro = projectconfig.InnerText;
@@ -291,8 +291,8 @@ namespace echoload
                         // between blocks, so three mismatches anywhere in one file end that file.
                         for (int k = 0; k < j; k++)
                         {
-                            ro = k + 1;
-                            SetTextMessage(90 * ro / blockNum);
+                            blockPos = k + 1;
+                            SetTextMessage(90 * blockPos / blockNum);
                             // This is checked before sending, so after the third mismatch the loop
                             // stops on the next pass without sending again.
                             if (retryC == 3)
@@ -309,7 +309,7 @@ namespace echoload
                                 Task task = new Task();
                                 byte[] iotasklist = new byte[1030];
                                 byte[] receivelist = new byte[1030];
-                                byte[] templist3 = new byte[1];
+                                byte[] swaplist = new byte[1];
                                 byte[] senddatalist;
                                 // Only the first 6 bytes of senddatalist are used; they become the
                                 // frame header.
@@ -321,12 +321,12 @@ namespace echoload
                                 // Swaps bytes 2 and 3, then bytes 4 and 5, which reverses the byte
                                 // order of the two 16-bit header fields. JudgeHead compares the
                                 // reply against this swapped header, so the two must stay in step.
-                                templist3[0] = iotasklist[2];
+                                swaplist[0] = iotasklist[2];
                                 iotasklist[2] = iotasklist[3];
-                                iotasklist[3] = templist3[0];
-                                templist3[0] = iotasklist[4];
+                                iotasklist[3] = swaplist[0];
+                                swaplist[0] = iotasklist[4];
                                 iotasklist[4] = iotasklist[5];
-                                iotasklist[5] = templist3[0];
+                                iotasklist[5] = swaplist[0];
                                 for (int l = 6; l < 1030; l++)
                                 {
                                     // The payload starts at offset 6. Block k takes source bytes k
@@ -337,11 +337,11 @@ namespace echoload
 
                                 // A full frame is 6 header bytes plus 1024 data bytes, 1030 in
                                 // all.
-                                byte[] racklist = getsend(iotasklist, 1030);
-                                int time22 = 0;
+                                byte[] framelist = getsend(iotasklist, 1030);
+                                int resendCount = 0;
                                 try
                                 {
-                                    s.SendTo(racklist, host);
+                                    s.SendTo(framelist, host);
                                     int recv = 0;
                                     // The timeout is set again before every receive because the
                                     // store step below leaves the file's own timeout on the shared
@@ -360,10 +360,10 @@ namespace echoload
                                     int recv = 0;
                                     do
                                     {
-                                        time22++;
+                                        resendCount++;
                                         try
                                         {
-                                            s.SendTo(racklist, host);
+                                            s.SendTo(framelist, host);
                                             s.ReceiveTimeout = 3000;
                                             recv = s.ReceiveFrom(receivelist, ref Remote);
                                         }
@@ -372,7 +372,7 @@ namespace echoload
                                
                                         }
 
-                                    } while (recv == 0 && time22 < 3);
+                                    } while (recv == 0 && resendCount < 3);
                                     if (recv == 0)
                                     {
                                         SetRichText("连接错误！安装未完成！\n");
@@ -386,7 +386,7 @@ namespace echoload
                                 // The reply must echo the 6-byte header exactly. receivelist is
                                 // new on each pass, so a missing reply leaves zeros and can never
                                 // match a header left over from an earlier block.
-                                if (!JudgeHead(racklist, receivelist))
+                                if (!JudgeHead(framelist, receivelist))
                                 {
                                     k = k - 1;
                                     retryC++;
@@ -398,7 +398,7 @@ namespace echoload
                                 Task task = new Task();
                                 byte[] iotasklist = new byte[1030];
                                 byte[] receivelist = new byte[1030];
-                                byte[] templist3 = new byte[1];
+                                byte[] swaplist = new byte[1];
                                 byte[] senddatalist;
                                 // The last block's length is size % 1024, e.g. 452 for a 2500-byte
                                 // file, which gives a 458-byte frame from getsend below.
@@ -407,12 +407,12 @@ namespace echoload
                                 {
                                     iotasklist[l] = senddatalist[l];
                                 }
-                                templist3[0] = iotasklist[2];
+                                swaplist[0] = iotasklist[2];
                                 iotasklist[2] = iotasklist[3];
-                                iotasklist[3] = templist3[0];
-                                templist3[0] = iotasklist[4];
+                                iotasklist[3] = swaplist[0];
+                                swaplist[0] = iotasklist[4];
                                 iotasklist[4] = iotasklist[5];
-                                iotasklist[5] = templist3[0];
+                                iotasklist[5] = swaplist[0];
 
                                 for (int l = 0; l < sizelist % 1024; l++)
                                 {
@@ -421,11 +421,11 @@ namespace echoload
                                     iotasklist[l + 6] = bytelist[l + 1024 * (j - 1)];
                                 }
 
-                                byte[] racklist = getsend(iotasklist, sizelist % 1024 + 6);
-                                int time22 = 0;
+                                byte[] framelist = getsend(iotasklist, sizelist % 1024 + 6);
+                                int resendCount = 0;
                                 try
                                 {
-                                    s.SendTo(racklist, host);
+                                    s.SendTo(framelist, host);
                                     int recv = 0;
                                     s.ReceiveTimeout = 3000;
                                     recv = s.ReceiveFrom(receivelist, ref Remote);
@@ -436,10 +436,10 @@ namespace echoload
                                     int recv = 0;
                                     do
                                     {
-                                        time22++;
+                                        resendCount++;
                                         try
                                         {
-                                            s.SendTo(racklist, host);
+                                            s.SendTo(framelist, host);
                                             s.ReceiveTimeout = 3000;
                                             recv = s.ReceiveFrom(receivelist, ref Remote);
                                         }
@@ -448,7 +448,7 @@ namespace echoload
                                
                                         }
 
-                                    } while (recv == 0 && time22 < 3);
+                                    } while (recv == 0 && resendCount < 3);
                                     if (recv == 0)
                                     {
                                         SetRichText("连接错误！安装未完成！\n");
@@ -459,7 +459,7 @@ namespace echoload
                                     }
                                 }
 
-                                if (!JudgeHead(racklist, receivelist))
+                                if (!JudgeHead(framelist, receivelist))
                                 {
                                     k = k - 1;
                                     retryC++;
@@ -549,10 +549,10 @@ namespace echoload
 
             int num = 0;
 
-            XmlDocument xxbsx = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
+            XmlDocument xmlDoc = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
             try
             {
-                xxbsx.Load(path);//指定对象标记的文件名进行查找
+                xmlDoc.Load(path);//指定对象标记的文件名进行查找
             }
             catch
             {
@@ -562,15 +562,15 @@ namespace echoload
                 SetCom(true);
                 return 0;
             }
-            XmlElement xmlRoot = xxbsx.DocumentElement;//访问节点
-            XmlNodeList books = xmlRoot.GetElementsByTagName("Project");
+            XmlElement xmlRoot = xmlDoc.DocumentElement;//访问节点
+            XmlNodeList projects = xmlRoot.GetElementsByTagName("Project");
             //選擇產品文件夾 FilePath
-            foreach (XmlNode book in books)
+            foreach (XmlNode project in projects)
             {
                 // Every Project element needs a name attribute, or this line throws. Only
                 // "install", "repair" and "define" choose a folder; any other cmd leaves FilePath
                 // unchanged.
-                if (book.Attributes["name"].Value.ToString() == ProName)
+                if (project.Attributes["name"].Value.ToString() == ProName)
                 {
                     if (cmd == "install")
                     {
@@ -590,7 +590,7 @@ namespace echoload
                 }
             }
 
-            XPath select = new XPath(xxbsx);
+            XPath select = new XPath(xmlDoc);
             XmlNodeList filenodelist = select.GetFile(cmd, ProName);
 
             num = filenodelist.Count;
@@ -790,8 +790,8 @@ namespace echoload
 
                             for (int k = 0; k < j; k++)
                             {
-                                ro = k + 1;
-                                SetTextMessage(90 * ro / blockNum);
+                                blockPos = k + 1;
+                                SetTextMessage(90 * blockPos / blockNum);
                                 if (retryC == 3)
                                 {
                                     SetRichText("设备响应错误！安装失败！\n");
@@ -804,30 +804,30 @@ namespace echoload
                                     Task task = new Task();
                                     byte[] iotasklist = new byte[1030];
                                     byte[] receivelist = new byte[1030];
-                                    byte[] templist3 = new byte[1];
+                                    byte[] swaplist = new byte[1];
                                     byte[] senddatalist;
                                     task.sendData(null, 1, (byte)i, (ushort)(k), 1024, out senddatalist);
                                     for (int l = 0; l < 6; l++)
                                     {
                                         iotasklist[l] = senddatalist[l];
                                     }
-                                    templist3[0] = iotasklist[2];
+                                    swaplist[0] = iotasklist[2];
                                     iotasklist[2] = iotasklist[3];
-                                    iotasklist[3] = templist3[0];
-                                    templist3[0] = iotasklist[4];
+                                    iotasklist[3] = swaplist[0];
+                                    swaplist[0] = iotasklist[4];
                                     iotasklist[4] = iotasklist[5];
-                                    iotasklist[5] = templist3[0];
+                                    iotasklist[5] = swaplist[0];
                                     for (int l = 6; l < 1030; l++)
                                     {
                                         iotasklist[l] = bytelist[l - 6 + k * 1024];
                                     }
 
-                                    byte[] racklist = getsend(iotasklist, 1030);
+                                    byte[] framelist = getsend(iotasklist, 1030);
 
-                                    int time22 = 0;
+                                    int resendCount = 0;
                                     try
                                     {
-                                        s.SendTo(racklist, host);
+                                        s.SendTo(framelist, host);
                                         int recv = 0;
                                         s.ReceiveTimeout = 3000;
                                         recv = s.ReceiveFrom(receivelist, ref Remote);
@@ -838,10 +838,10 @@ namespace echoload
                                         int recv = 0;
                                         do
                                         {
-                                            time22++;
+                                            resendCount++;
                                             try
                                             {
-                                                s.SendTo(racklist, host);
+                                                s.SendTo(framelist, host);
                                                 s.ReceiveTimeout = 3000;
                                                 recv = s.ReceiveFrom(receivelist, ref Remote);
                                             }
@@ -850,7 +850,7 @@ namespace echoload
                                    
                                             }
 
-                                        } while (recv == 0 && time22 < 3);
+                                        } while (recv == 0 && resendCount < 3);
                                         if (recv == 0)
                                         {
                                             SetRichText("连接错误！安装未完成！\n");
@@ -861,7 +861,7 @@ namespace echoload
                                         }
                                     }
 
-                                    if (!JudgeHead(racklist, receivelist))
+                                    if (!JudgeHead(framelist, receivelist))
                                     {
                                         k = k - 1;
                                         retryC++;
@@ -873,31 +873,31 @@ namespace echoload
                                     Task task = new Task();
                                     byte[] iotasklist = new byte[1030];
                                     byte[] receivelist = new byte[1030];
-                                    byte[] templist3 = new byte[1];
+                                    byte[] swaplist = new byte[1];
                                     byte[] senddatalist;
                                     task.sendData(null, 1, (byte)i, (ushort)(k), (ushort)(sizelist % 1024), out senddatalist);
                                     for (int l = 0; l < 6; l++)
                                     {
                                         iotasklist[l] = senddatalist[l];
                                     }
-                                    templist3[0] = iotasklist[2];
+                                    swaplist[0] = iotasklist[2];
                                     iotasklist[2] = iotasklist[3];
-                                    iotasklist[3] = templist3[0];
-                                    templist3[0] = iotasklist[4];
+                                    iotasklist[3] = swaplist[0];
+                                    swaplist[0] = iotasklist[4];
                                     iotasklist[4] = iotasklist[5];
-                                    iotasklist[5] = templist3[0];
+                                    iotasklist[5] = swaplist[0];
 
                                     for (int l = 0; l < sizelist % 1024; l++)
                                     {
                                         iotasklist[l + 6] = bytelist[l + 1024 * (j - 1)];
                                     }
 
-                                    byte[] racklist = getsend(iotasklist, sizelist % 1024 + 6);
+                                    byte[] framelist = getsend(iotasklist, sizelist % 1024 + 6);
 
-                                    int time22 = 0;
+                                    int resendCount = 0;
                                     try
                                     {
-                                        s.SendTo(racklist, host);
+                                        s.SendTo(framelist, host);
                                         int recv = 0;
                                         // Here the first wait on the last block is 1000 ms,
                                         // against 3000 ms for the retries and in Ins.
@@ -910,10 +910,10 @@ namespace echoload
                                         int recv = 0;
                                         do
                                         {
-                                            time22++;
+                                            resendCount++;
                                             try
                                             {
-                                                s.SendTo(racklist, host);
+                                                s.SendTo(framelist, host);
                                                 s.ReceiveTimeout = 3000;
                                                 recv = s.ReceiveFrom(receivelist, ref Remote);
                                             }
@@ -922,7 +922,7 @@ namespace echoload
                                    
                                             }
 
-                                        } while (recv == 0 && time22 < 3);
+                                        } while (recv == 0 && resendCount < 3);
                                         if (recv == 0)
                                         {
                                             SetRichText("连接错误！安装未完成！\n");
@@ -933,7 +933,7 @@ namespace echoload
                                         }
                                     }
 
-                                    if (!JudgeHead(racklist, receivelist))
+                                    if (!JudgeHead(framelist, receivelist))
                                     {
                                         k = k - 1;
                                         retryC++;
@@ -1160,9 +1160,9 @@ namespace echoload
         {
             // Writes the current product, port name and IP back to DownLoad.xml so the next start
             // restores them. Any error while saving is ignored.
-            XmlDocument xxbsx = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
-            xxbsx.Load(Application.StartupPath + "\\DownLoad.xml");//指定对象标记的文件名进行查找
-            XmlElement configRoot = xxbsx.DocumentElement;//访问节点
+            XmlDocument xmlDoc = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
+            xmlDoc.Load(Application.StartupPath + "\\DownLoad.xml");//指定对象标记的文件名进行查找
+            XmlElement configRoot = xmlDoc.DocumentElement;//访问节点
             try
             {
                 XmlNode projectconfig = configRoot.SelectSingleNode("Project");//指定节点名称
@@ -1174,7 +1174,7 @@ namespace echoload
                 XmlNode ipconfig = configRoot.SelectSingleNode("IP");
                 ipconfig.InnerText = User.IPAd;
 
-                xxbsx.Save(Application.StartupPath + "\\DownLoad.xml");
+                xmlDoc.Save(Application.StartupPath + "\\DownLoad.xml");
             }
             catch
             {
