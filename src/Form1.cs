@@ -62,8 +62,6 @@ namespace echoload
             Btnrun.Enabled = false;
             richTextBox1.AppendText("*********DownLoad*********");
 
-            string configPro = "";
-
             XmlDocument xmlDoc = new XmlDocument();//从文件加载或保存 XML 标记指定的对象
             // DownLoad.xml must sit next to the executable and contain Project, SerialPort and IP
             // nodes. This load is outside the try, so a missing file stops the form from opening.
@@ -71,7 +69,7 @@ namespace echoload
             XmlElement configRoot = xmlDoc.DocumentElement;//访问节点
 
             XmlNode projectconfig = configRoot.SelectSingleNode("Project");//指定节点名称
-            configPro = projectconfig.InnerText;
+            string configPro = projectconfig.InnerText;
 
             XmlNode comconfig = configRoot.SelectSingleNode("SerialPort");
             string configcom = comconfig.InnerText;
@@ -99,7 +97,7 @@ namespace echoload
                     User.sp.Open();
 
                     host = new IPEndPoint(IPAddress.Parse(User.IPAd), User.PortNum);
-                    Remote = (EndPoint)host;
+                    Remote = host;
 
                     Socket ss = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     ss.Connect(host);
@@ -153,7 +151,7 @@ namespace echoload
             else
             {
                 // The value must stay within 0 to 100, the bar's default range, or this throws.
-                progressBar1.Value = Convert.ToInt32(ipos);
+                progressBar1.Value = ipos;
             }
         }
 
@@ -313,7 +311,7 @@ namespace echoload
                                 byte[] senddatalist;
                                 // Only the first 6 bytes of senddatalist are used; they become the
                                 // frame header.
-                                task.sendData(null, 1, (byte)i, (ushort)(k), 1024, out senddatalist);
+                                task.sendData(null, 1, (byte)i, (ushort)k, 1024, out senddatalist);
                                 for (int l = 0; l < 6; l++)
                                 {
                                     iotasklist[l] = senddatalist[l];
@@ -342,12 +340,11 @@ namespace echoload
                                 try
                                 {
                                     s.SendTo(framelist, host);
-                                    int recv = 0;
                                     // The timeout is set again before every receive because the
                                     // store step below leaves the file's own timeout on the shared
                                     // socket.
                                     s.ReceiveTimeout = 3000;
-                                    recv = s.ReceiveFrom(receivelist, ref Remote);
+                                    s.ReceiveFrom(receivelist, ref Remote);
 
                                 }
                                 catch
@@ -402,7 +399,7 @@ namespace echoload
                                 byte[] senddatalist;
                                 // The last block's length is size % 1024, e.g. 452 for a 2500-byte
                                 // file, which gives a 458-byte frame from getsend below.
-                                task.sendData(null, 1, (byte)i, (ushort)(k), (ushort)(sizelist % 1024), out senddatalist);
+                                task.sendData(null, 1, (byte)i, (ushort)k, (ushort)(sizelist % 1024), out senddatalist);
                                 for (int l = 0; l < 6; l++)
                                 {
                                     iotasklist[l] = senddatalist[l];
@@ -426,9 +423,8 @@ namespace echoload
                                 try
                                 {
                                     s.SendTo(framelist, host);
-                                    int recv = 0;
                                     s.ReceiveTimeout = 3000;
-                                    recv = s.ReceiveFrom(receivelist, ref Remote);
+                                    s.ReceiveFrom(receivelist, ref Remote);
 
                                 }
                                 catch
@@ -501,7 +497,7 @@ namespace echoload
 
                                     try
                                     {
-                                        int recv = s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
+                                        s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
                                         SetRichText(FileName + "存储完成！\n");
                                     }
                                     catch
@@ -570,7 +566,7 @@ namespace echoload
                 // Every Project element needs a name attribute, or this line throws. Only
                 // "install", "repair" and "define" choose a folder; any other cmd leaves FilePath
                 // unchanged.
-                if (project.Attributes["name"].Value.ToString() == ProName)
+                if (project.Attributes["name"].Value == ProName)
                 {
                     if (cmd == "install")
                     {
@@ -598,10 +594,10 @@ namespace echoload
             {
                 // Every file node needs id, name, write and timeout attributes. A duplicate id
                 // makes Dictionary.Add throw.
-                string id = node.Attributes["id"].Value.ToString();
-                string name = node.Attributes["name"].Value.ToString();
-                string write = node.Attributes["write"].Value.ToString();
-                string timeout = node.Attributes["timeout"].Value.ToString();
+                string id = node.Attributes["id"].Value;
+                string name = node.Attributes["name"].Value;
+                string write = node.Attributes["write"].Value;
+                string timeout = node.Attributes["timeout"].Value;
                 fileinfor.Add(id, name);
                 writeinfor.Add(id, write);
                 timeinfor.Add(id, timeout);
@@ -633,8 +629,7 @@ namespace echoload
             }
             catch
             {
-                byte[] buffer = new byte[0];
-                bfile = buffer;
+                bfile = new byte[0];
             }
             return bfile;
         }
@@ -683,7 +678,7 @@ namespace echoload
             {
                 s.SendTo(tasklist, host);
                 s.ReceiveTimeout = 3000;
-                int recvlength = s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
+                s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
                 SetRichText("运行完成！\n");
             }
             catch
@@ -719,12 +714,10 @@ namespace echoload
         {
             bool Result = true;
 
-            int filenum = 0;
-
             string path = Application.StartupPath + "/" + ProName + "/config.xml";
             // Uses the same "install" list and folder as Ins; the dialog below narrows the
             // selection.
-            filenum = LoadXml(path, ProName, "install");
+            int filenum = LoadXml(path, ProName, "install");
 
             if (filenum == 0)
             {
@@ -806,7 +799,7 @@ namespace echoload
                                     byte[] receivelist = new byte[1030];
                                     byte[] swaplist = new byte[1];
                                     byte[] senddatalist;
-                                    task.sendData(null, 1, (byte)i, (ushort)(k), 1024, out senddatalist);
+                                    task.sendData(null, 1, (byte)i, (ushort)k, 1024, out senddatalist);
                                     for (int l = 0; l < 6; l++)
                                     {
                                         iotasklist[l] = senddatalist[l];
@@ -828,9 +821,8 @@ namespace echoload
                                     try
                                     {
                                         s.SendTo(framelist, host);
-                                        int recv = 0;
                                         s.ReceiveTimeout = 3000;
-                                        recv = s.ReceiveFrom(receivelist, ref Remote);
+                                        s.ReceiveFrom(receivelist, ref Remote);
 
                                     }
                                     catch
@@ -875,7 +867,7 @@ namespace echoload
                                     byte[] receivelist = new byte[1030];
                                     byte[] swaplist = new byte[1];
                                     byte[] senddatalist;
-                                    task.sendData(null, 1, (byte)i, (ushort)(k), (ushort)(sizelist % 1024), out senddatalist);
+                                    task.sendData(null, 1, (byte)i, (ushort)k, (ushort)(sizelist % 1024), out senddatalist);
                                     for (int l = 0; l < 6; l++)
                                     {
                                         iotasklist[l] = senddatalist[l];
@@ -898,11 +890,10 @@ namespace echoload
                                     try
                                     {
                                         s.SendTo(framelist, host);
-                                        int recv = 0;
                                         // Here the first wait on the last block is 1000 ms,
                                         // against 3000 ms for the retries and in Ins.
                                         s.ReceiveTimeout = 1000;
-                                        recv = s.ReceiveFrom(receivelist, ref Remote);
+                                        s.ReceiveFrom(receivelist, ref Remote);
 
                                     }
                                     catch
@@ -968,7 +959,7 @@ namespace echoload
 
                                         try
                                         {
-                                            int recv = s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
+                                            s.ReceiveFrom(receivelist, ref Remote); //WIFI模块
                                             SetRichText(FileName + "存储完成！\n");
                                         }
                                         catch
@@ -1006,7 +997,6 @@ namespace echoload
         {
             // Polls the device with "YYYYYYYY" every 100 ms until Wait finds the reply. A write
             // failure, such as one after the port has been closed, ends this thread.
-            int i = 1;
             while (!recbool)
             {
                 try
@@ -1017,7 +1007,6 @@ namespace echoload
                 {
                     return;   //因没有中断操作  导致COM关闭后未终止
                 }
-                i++;
                 System.Threading.Thread.Sleep(100);
             }
         }
@@ -1139,7 +1128,7 @@ namespace echoload
                 // The endpoint is rebuilt from whatever the tool dialog left in User. An IP that
                 // does not parse leaves the old endpoint and connect state unchanged.
                 host = new IPEndPoint(IPAddress.Parse(User.IPAd), User.PortNum);
-                Remote = (EndPoint)host;
+                Remote = host;
 
                 Socket ss = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 ss.Connect(host);
