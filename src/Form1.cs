@@ -91,7 +91,7 @@ namespace echoload
                 User.sp = new SerialPort();
                 User.sp.Encoding = System.Text.Encoding.Default;
                 User.sp.PortName = configcom;
-                User.sp.BaudRate = 115200;
+                User.sp.BaudRate = User.baudrate;
                 if (!User.sp.IsOpen)
                 {
                     User.sp.Open();
