@@ -244,7 +244,8 @@ namespace echoload.Tests
             Get<Button>("Btnrun").PerformClick();
 
             Assert.Contains("运行完成！", Log);
-            Assert.Contains("0x07: run", device.Lines());
+            // The device's lines arrive on another thread, a little after its answer.
+            Assert.True(Until(() => device.Lines().Contains("0x07: run")));
         }
 
         [Fact]
